@@ -11,6 +11,7 @@ public class PurchaseManager : MonoBehaviour {
 	public delegate void PurchaseCompleteHandler(string purchaseID, int quantity, System.Object transaction, bool success);	
 	
 	public static void PurchaseItem(string token, int quantity, PurchaseCompleteHandler action) {
+		AppStore.Purchase(token, quantity, (transaction, success) => action(token, quantity, transaction, success));
 	}
    
 }
