@@ -28,7 +28,6 @@ public class Scene {
 	public readonly ShareButton share;
 
 	public Scene() {
-		Player.Reset();
 		var root = new GameObject("UI Root");
 		root.SetActive(false);
 		properties = Add<PBProjectProperties>("ProjectProperties", root);

@@ -30,7 +30,8 @@ public static class AppStore {
 
 	public static void Purchase(string token, int quantity, Action<object, bool> done) {
 		Console.WriteLine("app store: " + quantity + " x " + token + (paid ? ", paid" : ", unpaid"));
-		purchases.Add((token, quantity));
-		done(purchases[purchases.Count - 1], paid);
+		var transaction = (token, quantity);
+		purchases.Add(transaction);
+		done(transaction, paid);
 	}
 }
