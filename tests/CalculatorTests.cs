@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -27,6 +28,18 @@ public class CalculatorTests : SceneTest {
 		Assert.Equal("7", Type("Number0 Number7"));
 		Assert.Equal("0.5", Type("ClearAC Number0 Number. Number5"));
 		Assert.Equal("0.5123456789", Type("Number1 Number2 Number3 Number4 Number5 Number6 Number7 Number8 Number9 Number0"));
+		Assert.Equal("1.5", Type("ClearAC Number1 Number. Number. Number5"));
+	}
+
+	[Fact]
+	public void NumbersReadAndShowWithAPointInACommaLocale() {
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try {
+			Assert.Equal("1.5", Type("Number0 Number. Number5 Operator+ Number1 Symbol="));
+		} finally {
+			CultureInfo.CurrentCulture = before;
+		}
 	}
 
 	[Fact]
@@ -69,6 +82,8 @@ public class CalculatorTests : SceneTest {
 		Assert.Equal("0.5", Type("ClearAC Number2 Operator* Number4 Special1/x"));
 		Assert.Equal(" 2 * rec(4)", scene.history.text);
 		Assert.Equal("0.5", Type("Symbol="));
+		Assert.Equal("7", Type("ClearAC Number3 Square Number7"));
+		Assert.Equal("7", Type("ClearAC Number2 Special1/x Number7"));
 	}
 
 	[Fact]
@@ -76,6 +91,7 @@ public class CalculatorTests : SceneTest {
 		Assert.Equal("30", Type("Number2 Number0 Number0 Operator+ Number1 Number5 Special%"));
 		Assert.Equal(" 200 + 30", scene.history.text);
 		Assert.Equal("230", Type("Symbol="));
+		Assert.Equal("207", Type("Number2 Number0 Number0 Operator+ Number1 Number5 Special% Number7 Symbol="));
 		Assert.Equal("5", Type("ClearAC Number5 Special%"));
 		Assert.Equal("5", Type("Operator+ Special%"));
 		Assert.Equal("5", Type("ClearAC Number0 Operator+ Number5 Special%"));

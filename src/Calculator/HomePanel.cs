@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Calculator
 {
@@ -170,7 +171,10 @@ namespace Calculator
 				// replace output with number
 				m_output.text = "0";
 			}
-			else if (m_lastKeyPressed.Equals(LAST_KEY_EQUALS))
+			else if (m_lastKeyPressed.Equals(LAST_KEY_EQUALS) ||
+				m_lastKeyPressed.Equals(LAST_KEY_SQUARE) ||
+				m_lastKeyPressed.Equals(LAST_KEY_RECIPROCAL) ||
+				m_lastKeyPressed.Equals(LAST_KEY_PERCENT))
 			{
 				// clear output for new operations
 				m_output.text = "0";
@@ -183,8 +187,8 @@ namespace Calculator
 				m_output.text = string.Empty;
 			}
 
-			// set new output value
-			if (m_output.text.Length < MAX_OUTPUT_LENGTH)
+			// set new output value, with at most one decimal point
+			if (m_output.text.Length < MAX_OUTPUT_LENGTH && !(number == '.' && m_output.text.Contains(".")))
 			{
 				m_output.text += number;
 			}
@@ -228,11 +232,11 @@ namespace Calculator
 					// The pending operation runs before the number buffer is overwritten. For "2 +
 					// 3 *", this writes 5 to the output, and the next line stores 5 as the left
 					// operand for "*".
-					CompleteBufferedOperation(double.Parse(m_output.text));
+					CompleteBufferedOperation(double.Parse(m_output.text, CultureInfo.InvariantCulture));
 				}
 
 				// set the number buffer to the current output
-				m_numberBuffer = double.Parse(m_output.text);
+				m_numberBuffer = double.Parse(m_output.text, CultureInfo.InvariantCulture);
 			}
 
 			// record this operation
@@ -255,12 +259,12 @@ namespace Calculator
 			// Percent is taken of the buffered left operand. With 200 buffered and 15 on screen,
 			// 200 * (15 * .01) = 30 replaces the output, so "200 + 15 %" then evaluates as 200 +
 			// 30.
-			double percentValue = m_numberBuffer * (double.Parse(m_output.text) * .01);
+			double percentValue = m_numberBuffer * (double.Parse(m_output.text, CultureInfo.InvariantCulture) * .01);
 
-			m_history.text += " " + percentValue.ToString();
+			m_history.text += " " + percentValue.ToString(CultureInfo.InvariantCulture);
 			Debug.Log("percent " + percentValue);
 
-			m_output.text = percentValue.ToString();
+			m_output.text = percentValue.ToString(CultureInfo.InvariantCulture);
 
 			m_lastKeyPressed = LAST_KEY_PERCENT;
 		}
@@ -289,16 +293,16 @@ namespace Calculator
 				// With an operator pending, the reciprocal is applied to the right operand and the
 				// operation is completed at once. The pending operator is then cleared, so a later
 				// "=" has nothing left to apply.
-				CompleteBufferedOperation(1.0 / double.Parse(m_output.text));
+				CompleteBufferedOperation(1.0 / double.Parse(m_output.text, CultureInfo.InvariantCulture));
 			}
 			else
 			{
 				// Division is in doubles, so an output of 0 gives Infinity rather than an
 				// exception. That text then reaches double.Parse on the following keys.
-				m_output.text = (1.0 / double.Parse(m_output.text)).ToString();
+				m_output.text = (1.0 / double.Parse(m_output.text, CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
 			}
 
-			m_numberBuffer = double.Parse(m_output.text);
+			m_numberBuffer = double.Parse(m_output.text, CultureInfo.InvariantCulture);
 			ClearOperatorBuffer();
 
 			m_lastKeyPressed = LAST_KEY_RECIPROCAL;
@@ -326,11 +330,11 @@ namespace Calculator
 				{
 					// Math.Sqrt of a negative output returns NaN, which is then shown as the
 					// output text.
-					CompleteBufferedOperation(System.Math.Sqrt(double.Parse(m_output.text)));
+					CompleteBufferedOperation(System.Math.Sqrt(double.Parse(m_output.text, CultureInfo.InvariantCulture)));
 				}
 				else
 				{
-					m_output.text = System.Math.Sqrt(double.Parse(m_output.text)).ToString();
+					m_output.text = System.Math.Sqrt(double.Parse(m_output.text, CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
 				}
 			}
 			else
@@ -351,15 +355,15 @@ namespace Calculator
 
 				if (m_operatorBuffer != EMPTY_OP_BUFFER)
 				{
-					CompleteBufferedOperation(double.Parse(m_output.text) * double.Parse(m_output.text));
+					CompleteBufferedOperation(double.Parse(m_output.text, CultureInfo.InvariantCulture) * double.Parse(m_output.text, CultureInfo.InvariantCulture));
 				}
 				else
 				{
-					m_output.text = (double.Parse(m_output.text) * double.Parse(m_output.text)).ToString();
+					m_output.text = (double.Parse(m_output.text, CultureInfo.InvariantCulture) * double.Parse(m_output.text, CultureInfo.InvariantCulture)).ToString(CultureInfo.InvariantCulture);
 				}
 			}
 
-			m_numberBuffer = double.Parse(m_output.text);
+			m_numberBuffer = double.Parse(m_output.text, CultureInfo.InvariantCulture);
 			ClearOperatorBuffer();
 
 			m_lastKeyPressed = LAST_KEY_SQUARE;
@@ -370,7 +374,7 @@ namespace Calculator
 		{
 			// do not complete calculation after operator if it is not yet defined by a second number
 			if (!m_lastKeyPressed.Equals(LAST_KEY_OPERATOR))
-				CompleteBufferedOperation(double.Parse(m_output.text));
+				CompleteBufferedOperation(double.Parse(m_output.text, CultureInfo.InvariantCulture));
 
 			m_history.text = string.Empty;
 			m_numberBuffer = 0.0;
@@ -403,10 +407,10 @@ namespace Calculator
 		{
 			Debug.Log("CompleteBufferedOperation on " + currentOutput);
 
-			if 		(m_operatorBuffer == '+')	m_output.text = (m_numberBuffer + currentOutput).ToString();
-			else if (m_operatorBuffer == '-')	m_output.text = (m_numberBuffer - currentOutput).ToString();
-			else if (m_operatorBuffer == '*')	m_output.text = (m_numberBuffer * currentOutput).ToString();
-			else if (m_operatorBuffer == '/')	m_output.text = (m_numberBuffer / currentOutput).ToString();
+			if 		(m_operatorBuffer == '+')	m_output.text = (m_numberBuffer + currentOutput).ToString(CultureInfo.InvariantCulture);
+			else if (m_operatorBuffer == '-')	m_output.text = (m_numberBuffer - currentOutput).ToString(CultureInfo.InvariantCulture);
+			else if (m_operatorBuffer == '*')	m_output.text = (m_numberBuffer * currentOutput).ToString(CultureInfo.InvariantCulture);
+			else if (m_operatorBuffer == '/')	m_output.text = (m_numberBuffer / currentOutput).ToString(CultureInfo.InvariantCulture);
 		}
 
 		// <-- M -->
@@ -414,7 +418,7 @@ namespace Calculator
 		{
 			if (m == 'S') // save
 			{
-				m_memoryBuffer = double.Parse(m_output.text);
+				m_memoryBuffer = double.Parse(m_output.text, CultureInfo.InvariantCulture);
 			}
 			else if (m == 'C') // clear
 			{
@@ -422,18 +426,18 @@ namespace Calculator
 			}
 			else if (m == 'R') // recall
 			{
-				m_output.text = m_memoryBuffer.ToString();
+				m_output.text = m_memoryBuffer.ToString(CultureInfo.InvariantCulture);
 				// A recalled value counts as a typed number, so a following percent or operator
 				// treats it as fresh input.
 				m_lastKeyPressed = LAST_KEY_NUMBER;
 			}
 			else if (m == '+') // sum
 			{
-				m_memoryBuffer += double.Parse(m_output.text);
+				m_memoryBuffer += double.Parse(m_output.text, CultureInfo.InvariantCulture);
 			}
 			else if (m == '-') // subtract
 			{
-				m_memoryBuffer -= double.Parse(m_output.text);
+				m_memoryBuffer -= double.Parse(m_output.text, CultureInfo.InvariantCulture);
 			}
 
 			// update the ui to show the value saved in memory
@@ -445,7 +449,7 @@ namespace Calculator
 			else
 			{
 				NGUITools.SetActive(m_memory.gameObject, true);
-				m_memory.text = "M = " + m_memoryBuffer.ToString();
+				m_memory.text = "M = " + m_memoryBuffer.ToString(CultureInfo.InvariantCulture);
 				m_outputContainer.height = 120;
 			}
 		}
