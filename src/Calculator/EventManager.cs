@@ -25,19 +25,19 @@ namespace Calculator
         public delegate void MemoryPressedDelegate(char m);
 
         public static event AppEvent ShowHomeScreen;
-		public static event EventManager.AppEvent ClearPressed;
-		public static event EventManager.AppEvent AllClearPressed;
-		public static event EventManager.AppEvent DelPressed;
-		public static event EventManager.AppEvent EqualsPressed;
-		public static event EventManager.AppEvent SignPressed;
-		public static event EventManager.AppEvent PercentPressed;
-		public static event EventManager.AppEvent ReciprocalPressed;
-		public static event EventManager.NumberEnteredDelegate NumberEntered;
-		public static event EventManager.OperatorEnteredDelegate OperatorEntered;
-		public static event EventManager.SquarePressedDelegate SquarePressed;
-		public static event EventManager.OrientationChangeDelegate OrientationChange;
-		public static event EventManager.UpdateButtonTextureDelegate UpdateButtonTexture;
-		public static event EventManager.MemoryPressedDelegate MemoryPressed;
+		public static event AppEvent ClearPressed;
+		public static event AppEvent AllClearPressed;
+		public static event AppEvent DelPressed;
+		public static event AppEvent EqualsPressed;
+		public static event AppEvent SignPressed;
+		public static event AppEvent PercentPressed;
+		public static event AppEvent ReciprocalPressed;
+		public static event NumberEnteredDelegate NumberEntered;
+		public static event OperatorEnteredDelegate OperatorEntered;
+		public static event SquarePressedDelegate SquarePressed;
+		public static event OrientationChangeDelegate OrientationChange;
+		public static event UpdateButtonTextureDelegate UpdateButtonTexture;
+		public static event MemoryPressedDelegate MemoryPressed;
 
         /// <summary>
         /// Each trigger checks for null because raising an event with no subscribers throws
