@@ -65,7 +65,7 @@ namespace Calculator
 			m_flatButton = m_buttons[0].GetComponent<UITexture>().mainTexture;
 
 			// calculate scale values for buttons
-			float scale = (float)m_buttonContainer.width / (float)(m_buttons[0].GetComponent<UITexture>().width * BUTTON_COLUMNS);
+			float scale = (float)m_buttonContainer.width / (m_buttons[0].GetComponent<UITexture>().width * BUTTON_COLUMNS);
 			float width = m_buttons[0].GetComponent<UITexture>().width * scale;
 			float height = m_buttons[0].GetComponent<UITexture>().height * scale;
 
@@ -76,8 +76,8 @@ namespace Calculator
 				// The layout is row-major across 5 columns, so the button at index 7 sits at
 				// column 2, row 1. Rows grow downward.
 				m_buttons[i].transform.localPosition = new Vector2(
-					i % 5 * width,
-					-Mathf.Floor(i / 5) * height
+					i % BUTTON_COLUMNS * width,
+					-Mathf.Floor(i / BUTTON_COLUMNS) * height
 				);
 			}
 
