@@ -194,11 +194,11 @@ public class PBLineRenderer : MonoBehaviour {
 			lastLineStart = _lineStart;		
 			lastLineEnd = _lineEnd;
 		
-			Vector2 toStart = lastLineEnd-lastLineStart;
-			float dist = toStart.magnitude;
+			Vector2 toEnd = lastLineEnd-lastLineStart;
+			float dist = toEnd.magnitude;
 			// This is the Z angle that turns local +Y toward the end point. A direction of (1,0)
 			// gives -90 degrees.
-			float angle = Mathf.Atan2(-toStart.x, toStart.y);
+			float angle = Mathf.Atan2(-toEnd.x, toEnd.y);
 			rotation = Quaternion.Euler(0,0,angle*Mathf.Rad2Deg);	
 		
 			vertices[1].y = dist;
